@@ -264,10 +264,7 @@ public class NetwokList : MonoBehaviour
                     // than itself.
                     if (rnetwork == "ATOM"){ if (inputfilder.Length != 45 || (inputfilder.Substring(0, 6) != "Cosmos" && inputfilder.Substring(0, 6) != "cosmos" && inputfilder.Substring(0, 6) != "COSMOS")){ slidetwoerror.GetComponent<Text>().text = "Please enter true wallet"; submited = 0; return; }}
                     if (rnetwork == "AVAX_XCHAIN"){ if (inputfilder.Length != 45 || (inputfilder.Substring(0, 6) != "x-avax" && inputfilder.Substring(0, 6) != "X-avax" && inputfilder.Substring(0, 6) != "X-AVAX")) { slidetwoerror.GetComponent<Text>().text = "Please enter true wallet"; submited = 0; return; } }
-                    // Unlike the others, BCHA accepts an address that is either exactly 48
-                    // characters long, or at least 5 long and starting with ecash in one of three
-                    // casings.
-                    if (rnetwork == "BCHA"){if (inputfilder.Length != 48 && (inputfilder.Length < 5 || (inputfilder.Substring(0, 5) != "Ecash" && inputfilder.Substring(0, 5) != "ecash" && inputfilder.Substring(0, 5) != "ECASH"))){ slidetwoerror.GetComponent<Text>().text = "Please enter true wallet"; submited = 0; return;}}
+                    if (rnetwork == "BCHA"){if (inputfilder.Length != 48 || (inputfilder.Substring(0, 5) != "Ecash" && inputfilder.Substring(0, 5) != "ecash" && inputfilder.Substring(0, 5) != "ECASH")){ slidetwoerror.GetComponent<Text>().text = "Please enter true wallet"; submited = 0; return;}}
                     if (rnetwork == "BNB BEP2" || rnetwork == "BEP2"){ if (inputfilder.Length != 42 || (inputfilder.Substring(0, 3) != "Bnb" && inputfilder.Substring(0, 3) != "bnb" && inputfilder.Substring(0, 3) != "BNB")) { slidetwoerror.GetComponent<Text>().text = "Please enter true wallet"; submited = 0; return; } }
                     if (rnetwork == "BTC") { if (inputfilder.Length != 34) { slidetwoerror.GetComponent<Text>().text = "Please enter true wallet"; submited = 0; return; } }
                     if (rnetwork == "CRO"){if (inputfilder.Length != 42 || (inputfilder.Substring(0, 3) != "Cro" && inputfilder.Substring(0, 3) != "cro" && inputfilder.Substring(0, 3) != "CRO")){ slidetwoerror.GetComponent<Text>().text = "Please enter true wallet"; submited = 0; return;}}
@@ -441,11 +438,11 @@ public class NetwokList : MonoBehaviour
             {
                 confirmtext.GetComponent<Text>().text = "Confirm " +
                     GetDataValue(items[0], "confirmTimes : ") + "/" + GetDataValue(items[0], "unlockConfirm : ");
-                // Enough confirmations, or proccess 2, moves to the fifth slide. Proccess 3 shows
-                // the payout id on the sixth.
+                // Enough confirmations, or proccess 2, moves to the fifth slide. Proccess 3 then
+                // shows the payout id on the sixth.
                 if (int.Parse(GetDataValue(items[0], "confirmTimes : ")) >= int.Parse(GetDataValue(items[0], "unlockConfirm : ")) || int.Parse(GetDataValue(items[0], "proccess : ")) == 2)
                 { slidefor.SetActive(false); slidefive.SetActive(true); }
-                else if (int.Parse(GetDataValue(items[0], "proccess : ")) == 3)
+                if (int.Parse(GetDataValue(items[0], "proccess : ")) == 3)
                 {
                     TextID.GetComponent<InputField>().text = GetDataValue(items[0], "OrderId : ");
                     slidefive.SetActive(false); slidesix.SetActive(true);StopCoroutine(confirmrefresh());
@@ -470,9 +467,6 @@ public class NetwokList : MonoBehaviour
             i--;
             seconds = Mathf.CeilToInt(i) % 60;
             minutes = Mathf.CeilToInt(i) / 60;
-            // Values that fall exactly on a minute are not written, so the display keeps the
-            // previous text. Example: at i = 1740, "29:01" stays on screen instead of "29:00".
-            if (seconds > 0)
             {
                 remainingTime = string.Format("{0:00}:{1:00}", minutes, seconds);
                 timer.GetComponent<Text>().text = remainingTime.ToString();
