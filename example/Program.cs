@@ -102,10 +102,14 @@ public class Scene
         else { Console.WriteLine("No button or command: " + line); }
     }
 
+    /// <summary>The object that a public field of the send list holds, or null.</summary>
+    public GameObject Object(string field) => ObjectOf(typeof(NetwokList).GetField(field)?.GetValue(Send));
+
+    static GameObject ObjectOf(object value) => value as GameObject ?? (value as Component)?.gameObject;
+
     void Type(string name, string text)
     {
-        object value = typeof(NetwokList).GetField(name)?.GetValue(Send);
-        var go = value as GameObject ?? (value as Component)?.gameObject;
+        var go = Object(name);
         if (go?.GetComponent<Toggle>() is Toggle toggle) { toggle.isOn = text == "on"; }
         else if (go?.GetComponent<InputField>() is InputField field) { field.text = text; }
         else if (go?.GetComponent<Text>() is Text label) { label.text = text; }
@@ -117,8 +121,7 @@ public class Scene
         var shown = new HashSet<GameObject>();
         foreach (var field in typeof(NetwokList).GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
-            object value = field.GetValue(Send);
-            var go = value as GameObject ?? (value as Component)?.gameObject;
+            var go = ObjectOf(field.GetValue(Send));
             if (go == null || !go.activeSelf || !shown.Add(go)) { continue; }
             string text = go.GetComponent<Text>()?.text ?? go.GetComponent<InputField>()?.text;
             Sprite sprite = go.GetComponent<Image>()?.sprite;

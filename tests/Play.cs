@@ -47,8 +47,7 @@ public abstract class Play
 
     protected void Do(params string[] lines) { foreach (string line in lines) { scene.Do(line); Step(0); Step(0); } }
 
-    protected GameObject Object(string field) =>
-        typeof(NetwokList).GetField(field).GetValue(scene.Send) is Component c ? c.gameObject : (GameObject)typeof(NetwokList).GetField(field).GetValue(scene.Send);
+    protected GameObject Object(string field) => scene.Object(field);
 
     protected bool Shown(string field) => Object(field).activeSelf;
 

@@ -44,7 +44,7 @@ public static class ExchangeServer
             var form = await request.ReadFormAsync();
             string[] needed = { "UserId", "value", "entercoin", "enternetwork", "returncoin", "returnaddress", "returnnetwork", "returnvalue" };
             if (needed.Any(key => form[key].ToString() == "") || !Quote(form, out decimal value, out decimal send, out _)
-                || value < decimal.Parse(Plain(LeastDollars / send), CultureInfo.InvariantCulture) || value > decimal.Parse(Plain(MostDollars / send), CultureInfo.InvariantCulture))
+                || value < Math.Round(LeastDollars / send, 10) || value > Math.Round(MostDollars / send, 10))
             { return "error : 1"; }
             lock (orders)
             {
@@ -57,7 +57,7 @@ public static class ExchangeServer
                     Memo = MemoCoins.Contains(form["entercoin"].ToString()) ? (BitConverter.ToUInt32(hash, 20) % 1000000000).ToString() : "Null",
                     Need = Confirmations.GetValueOrDefault(form["enternetwork"].ToString(), 1),
                 };
-                if (!orders.ContainsKey(form["UserId"].ToString())) { orders[form["UserId"].ToString()] = new Dictionary<int, Order>(); }
+                orders.TryAdd(form["UserId"].ToString(), new Dictionary<int, Order>());
                 orders[form["UserId"].ToString()][id] = order;
                 return $"error : 0|orderid : {id}|wallet : {order.Wallet}|memo : {order.Memo}|networkc : {order.Need}";
             }
