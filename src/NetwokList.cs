@@ -180,7 +180,7 @@ public class NetwokList : MonoBehaviour
         // clears it first. Min and Max may still hold an older pair, so the amount is not checked
         // against them until a quote shows.
         if (rate.GetComponent<Text>().text == string.Empty) {error.GetComponent<Text>().text = "Please wait";StartCoroutine(removerror());}
-        else if (float.Parse(evalue) < Min) { error.GetComponent<Text>().text = "The minimum is not met";StartCoroutine(removerror()); }
+        else if (!float.TryParse(evalue, out float amount) || amount < Min) { error.GetComponent<Text>().text = "The minimum is not met";StartCoroutine(removerror()); }
         else if (float.Parse(evalue) > Max) { error.GetComponent<Text>().text = "The maximum is not met";StartCoroutine(removerror()); }
         else if (error.GetComponent<Text>().text == string.Empty && Min > 0 && Max > 0 && float.Parse(evalue) >= Min && float.Parse(evalue) <= Max)
         {
@@ -449,9 +449,9 @@ public class NetwokList : MonoBehaviour
                 }
             }
         }
-        // Every reply other than proccess 3 schedules another poll 30 seconds later. This parses
-        // the reply even after a network error.
-        if (int.Parse(GetDataValue(items[0], "proccess : ")) != 3) { yield return new WaitForSeconds(30); StartCoroutine(confirmrefresh()); }
+        // A network error, or any reply other than proccess 3, schedules another poll 30 seconds
+        // later.
+        if (w.error != null || int.Parse(GetDataValue(items[0], "proccess : ")) != 3) { yield return new WaitForSeconds(30); StartCoroutine(confirmrefresh()); }
     }
     /// <summary>
     /// The default 1800 seconds is a 30-minute window. The loop also ends as soon as the waiting
@@ -520,8 +520,9 @@ public class NetwokList : MonoBehaviour
                 string sdd = "https://swapdesk.example/Img/Coin/" + Ecoin + ".png";
                 WWW www = new WWW(sdd);
                 yield return www;
-                // The crop assumes the coin icon is at least 64x64 px.
-                fnimage.GetComponent<Image>().sprite = Sprite.Create(www.texture, new Rect(0.00f, 0.00f, 63.99f, 63.99f), new Vector2(0.5f, 0.5f));
+                // The crop takes at most 64x64 px of the coin icon. A failed download keeps the old
+                // icon.
+                if (www.error == null && www.texture) { fnimage.GetComponent<Image>().sprite = Sprite.Create(www.texture, new Rect(0.00f, 0.00f, Mathf.Min(63.99f, www.texture.width), Mathf.Min(63.99f, www.texture.height)), new Vector2(0.5f, 0.5f)); }
                 forinput.GetComponent<InputField>().text = eaddress;
                 oidtext.GetComponent<Text>().text = "OID " + PlayerPrefs.GetInt("orderid");
                 confirmtext.GetComponent<Text>().text = "Confirm " + Confirm + "/" + ConfirmN;

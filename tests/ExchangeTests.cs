@@ -131,6 +131,12 @@ public class ExchangeTests : Play
         Run(30.2);
         Assert.True(Shown("slidefive")); Assert.False(Shown("slidefor"));
         Assert.Equal("Confirm 2/2", Text("confirmtext"));
+        // A poll that meets a network error does not end the polling.
+        Environment.SetEnvironmentVariable("WWW_SERVER", "http://127.0.0.1:9");
+        Run(40);
+        Environment.SetEnvironmentVariable("WWW_SERVER", Server);
+        Run(30);
+        Assert.True(Shown("slidesix"));
     }
 
     [Fact]

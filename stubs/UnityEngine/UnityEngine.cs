@@ -148,6 +148,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int CeilToInt(float f) => (int)Math.Ceiling(f);
+        public static float Min(float a, float b) => Math.Min(a, b);
     }
 
     /// <summary>Ints kept in PlayerPrefs.txt in the working directory, one "key=value" a line.</summary>
