@@ -23,13 +23,9 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
-    public class Behaviour : Component { }
-
-    public class Coroutine { }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
-        public Coroutine StartCoroutine(IEnumerator routine) { Engine.Start(routine); return new Coroutine(); }
+        public void StartCoroutine(IEnumerator routine) { Engine.Start(routine); }
         public void StopCoroutine(IEnumerator routine) { Engine.Stop(routine); }
     }
 
@@ -44,7 +40,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             var component = (Component)Activator.CreateInstance(type);
-            component.gameObject = this; component.name = name;
+            component.gameObject = this;
             components.Add(component);
             if (component is MonoBehaviour behaviour) { Engine.Register(behaviour); }
             return component;
