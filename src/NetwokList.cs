@@ -80,7 +80,7 @@ public class NetwokList : MonoBehaviour
         // least 64 entries. Only the entry named after the selected coin stays visible.
         for (int i = 1; i < 64; i++)
         {
-            if(Network[i].name!= selectcoin.text.ToString()) { Network[i].SetActive(false); }
+            if(Network[i].name!= selectcoin.text) { Network[i].SetActive(false); }
             else { Network[i].SetActive(true); enternetwork =Network[i].GetComponentInChildren <Text>(); networkbottom.GetComponent<NetwokList>().enternetwork = Network[i].GetComponentInChildren<Text>();returnnetwork = bottom.GetComponent<NetwokList>().returnnetwork; }
         }
         StartCoroutine(CoinPrice());
@@ -90,7 +90,7 @@ public class NetwokList : MonoBehaviour
         error.GetComponent<Text>().text = string.Empty;
         for (int i = 1; i < 64; i++)
         {
-            if (Network[i].name != selectcoinreturn.text.ToString()) { Network[i].SetActive(false); }
+            if (Network[i].name != selectcoinreturn.text) { Network[i].SetActive(false); }
             else { Network[i].SetActive(true); returnnetwork = Network[i].GetComponentInChildren<Text>(); networkup.GetComponent<NetwokList>().returnnetwork = Network[i].GetComponentInChildren<Text>(); enternetwork = top.GetComponent<NetwokList>().enternetwork; }
         }
         StartCoroutine(CoinPrice());
@@ -112,7 +112,7 @@ public class NetwokList : MonoBehaviour
         yield return w;
         // Replies are split on ';' and only the first segment is read. All keys must arrive in
         // that segment, separated by '|'.
-        string wString = w.text; items = wString.Split(';');
+        items = w.text.Split(';');
         if (w.error == null)
         {
             // Shown and parsed numbers are cut to their first 10 characters, and Min/Max to 8.
@@ -154,7 +154,7 @@ public class NetwokList : MonoBehaviour
     IEnumerator CoinPriceReturn(WWW w)
     {
         yield return w;
-        string wString = w.text; items = wString.Split(';');
+        items = w.text.Split(';');
         if (w.error == null)
         {
             // amountdollar reads the separate "texto : " key. It is filled here only, not in the
@@ -250,7 +250,7 @@ public class NetwokList : MonoBehaviour
                 // toggle is on.
                 if (inputMemo.activeSelf == false || (inputMemo.GetComponent<InputField>().text != string.Empty || Tike.GetComponent<Toggle>().isOn == true))
                 {
-                    inputfilder = inputfild.GetComponent<InputField>().text.ToString();
+                    inputfilder = inputfild.GetComponent<InputField>().text;
                     if (rnetwork == "ERC20" || rnetwork == "ETC" || rnetwork == "zkSync Lite(v1)" || rnetwork == "BSC" || rnetwork == "OP" || rnetwork == "Arbitrum One" || rnetwork == "HT" || rnetwork == "MATIC" || rnetwork == "OKT" || rnetwork == "CRONOS" || rnetwork == "KLAY" || rnetwork == "CELO" || rnetwork == "ETHW" || rnetwork == "VET")
                     {if (inputfilder.Length != 42 || (inputfilder.Substring(0, 2) != "0x" && inputfilder.Substring(0, 2) != "0X")){slidetwoerror.GetComponent<Text>().text = "Please enter true wallet"; submited = 0; return;}}
                     if (rnetwork == "ADA"){ if(inputfilder.Length != 104) { slidetwoerror.GetComponent<Text>().text = "Please enter true wallet"; submited = 0; return; }}
@@ -345,7 +345,7 @@ public class NetwokList : MonoBehaviour
     IEnumerator senddataReturn(WWW w)
     {
         yield return w;
-        string wString = w.text; items = wString.Split(';');
+        items = w.text.Split(';');
         if (w.error == null)
         {
             // A reply of error 1, or one without memo, wallet and orderid keys, shows the submit
@@ -429,7 +429,7 @@ public class NetwokList : MonoBehaviour
     IEnumerator confirmrefreshReturn(WWW w)
     {
         yield return w;
-        string wString = w.text; items = wString.Split(';');
+        items = w.text.Split(';');
         if (w.error == null)
         {
             // With zero confirmations the screen keeps its current text and only the next poll is
@@ -462,15 +462,12 @@ public class NetwokList : MonoBehaviour
         while (i > 0 && slidefor.activeSelf)
         {
             // Each tick waits 0.99 s rather than a full second.
-            float Waiter = 0.99f;
-            yield return new WaitForSeconds(Waiter);
+            yield return new WaitForSeconds(0.99f);
             i--;
-            seconds = Mathf.CeilToInt(i) % 60;
-            minutes = Mathf.CeilToInt(i) / 60;
-            {
-                remainingTime = string.Format("{0:00}:{1:00}", minutes, seconds);
-                timer.GetComponent<Text>().text = remainingTime.ToString();
-            }
+            seconds = i % 60;
+            minutes = i / 60;
+            remainingTime = string.Format("{0:00}:{1:00}", minutes, seconds);
+            timer.GetComponent<Text>().text = remainingTime;
         }
     }
     /// <summary>
@@ -491,7 +488,7 @@ public class NetwokList : MonoBehaviour
     IEnumerator OrderIdPageReturn(WWW w)
     {
         yield return w;
-         string wString = w.text;items = wString.Split(';');
+         items = w.text.Split(';');
         if (w.error == null)
         {
             // NotFound 1 shows the seventh slide. After that, Proccess 3 shows the payout id, 2

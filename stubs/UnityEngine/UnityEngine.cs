@@ -143,7 +143,6 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static int CeilToInt(float f) => (int)Math.Ceiling(f);
         public static float Min(float a, float b) => Math.Min(a, b);
     }
 
