@@ -21,7 +21,7 @@ public class NetwokList : MonoBehaviour
     private string eaddress,ememo;
     public GameObject fftext,fntext,fnimage,forinput,formemotext,confirmtext,oidtext; private string orderid,networkc;
     public GameObject timer;
-    private string remainingTime; private int seconds, minutes, i;
+    private string remainingTime; private int seconds, minutes;
     void Start()
     {
         Screen.fullScreen = true;
@@ -360,8 +360,8 @@ public class NetwokList : MonoBehaviour
                 string addresse = GetDataValue(items[0], "wallet : ");
                 if (GetDataValue(items[0], "memo : ") != "Null" && GetDataValue(items[0], "memo : ") != string.Empty) { memo.SetActive(true); }
                 // The QR request asks for a 110x110 image of the deposit wallet.
-                string sdd = "https://chart.googleapis.com/chart?chs=110x110&cht=qr&chl=" + addresse;
-                WWW www = new WWW(sdd);
+                string qrurl = "https://chart.googleapis.com/chart?chs=110x110&cht=qr&chl=" + addresse;
+                WWW www = new WWW(qrurl);
                 yield return www;
                 // The QR sprite is set only when the order has no memo, which the service marks
                 // with "Null" or an empty value.
@@ -514,8 +514,8 @@ public class NetwokList : MonoBehaviour
                 string Confirm = GetDataValue(items[0], "Confirm : ");
                 fftext.GetComponent<Text>().text = "Cheking receive " + evalue + " " + Ecoin;
                 fntext.GetComponent<Text>().text = "to deposit wallet on " + Enetwork;
-                string sdd = "https://swapdesk.example/Img/Coin/" + Ecoin + ".png";
-                WWW www = new WWW(sdd);
+                string iconurl = "https://swapdesk.example/Img/Coin/" + Ecoin + ".png";
+                WWW www = new WWW(iconurl);
                 yield return www;
                 // The crop takes at most 64x64 px of the coin icon. A failed download keeps the old
                 // icon.
